@@ -1,0 +1,4 @@
+public class ConfigManager
+{
+    public static ConfigGunCraf configGunCraf = new ConfigGunCraf();
+}

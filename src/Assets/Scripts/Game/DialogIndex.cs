@@ -1,0 +1,5 @@
+public enum DialogIndex
+{
+    MsgDialog,
+    LACK_GOLD_CASH_DIALOG
+}

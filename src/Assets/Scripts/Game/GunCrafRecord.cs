@@ -1,0 +1,4 @@
+public class GunCrafRecord
+{
+    public int detail_id;
+}

@@ -1,0 +1,4 @@
+public class MainUIControl : SingletonMono<MainUIControl>
+{
+    public PlayerProfileUI playerProfileUI = new PlayerProfileUI();
+}

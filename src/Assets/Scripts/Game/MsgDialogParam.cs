@@ -1,0 +1,8 @@
+using System;
+
+public class MsgDialogParam
+{
+    public string msg;
+
+    public Action cb;
+}
