@@ -7,7 +7,7 @@ public class Adunion4Unity
 
     internal string debugPayStr = "";
 
-    private readonly string AdndroidAdPackageName = "com.sdkcallaside.UnityCallAsideOnline";
+    private readonly string AndroidAdClassName = "com.sdkcallaside.UnityCallAsideOnline";
 
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 
@@ -42,7 +42,7 @@ public class Adunion4Unity
         if (null == this.mAndroidAdClass)
         {
 
-            this.mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            this.mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 
         }
 
@@ -279,10 +279,10 @@ public class Adunion4Unity
 
                 float x = Input.GetTouch(0).position.x;
                 float y = Input.GetTouch(0).position.y;
-                bool flag = (bool)this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
+                bool isIconClicked = (bool)this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
                 {x, y});
-                Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + flag);
-                return flag;
+                Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + isIconClicked);
+                return isIconClicked;
             }
         }
         return false;
@@ -299,15 +299,15 @@ public class Adunion4Unity
 
                 float x = Input.GetTouch(0).position.x;
                 float y = Input.GetTouch(0).position.y;
-                bool flag = (bool)this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
+                bool isIconClicked = (bool)this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
                 {x, y});
-                Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + flag);
+                Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + isIconClicked);
 
-                if (flag == false)
+                if (isIconClicked == false)
                 {
                     Debug.Log("+++ No click!!! : " + curIconName + " | " + isShowPop);
                 }
-                return !flag;
+                return !isIconClicked;
             }
         }
         return false;

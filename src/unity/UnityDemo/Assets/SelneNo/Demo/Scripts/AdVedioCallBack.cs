@@ -177,20 +177,20 @@ public class AdVedioCallBack : MonoBehaviour
 	public void giftSpecialCallback()
 	{
 		Adunion4Unity.Instance.HiddenVideoIcon();
-		int @int = PlayerPrefs.GetInt("ADS_COUNT_GiftSpecialIcon", 0);
-		if (@int < 4)
+		int adsCount = PlayerPrefs.GetInt("ADS_COUNT_GiftSpecialIcon", 0);
+		if (adsCount < 4)
 		{
-			Adunion4Unity.Instance.Toast("Watch " + (4 - @int) + " more video to unlock the Dead Shot");
+			Adunion4Unity.Instance.Toast("Watch " + (4 - adsCount) + " more video to unlock the Dead Shot");
 		}
-		else if (@int == 4)
+		else if (adsCount == 4)
 		{
 			SingletonMono<DataManager>.instance.AddNewGun(28);
 			this.refreshGunUI();
 			Adunion4Unity.Instance.Toast("Dead Shot Unlocked!");
 		}
-		if (@int < 5)
+		if (adsCount < 5)
 		{
-			PlayerPrefs.SetInt("ADS_COUNT_GiftSpecialIcon", @int + 1);
+			PlayerPrefs.SetInt("ADS_COUNT_GiftSpecialIcon", adsCount + 1);
 		}
 		if (Adunion4Unity.Instance.isHomePage)
 		{
@@ -205,20 +205,20 @@ public class AdVedioCallBack : MonoBehaviour
 	public void giftAssultCallback()
 	{
 		Adunion4Unity.Instance.HiddenVideoIcon();
-		int @int = PlayerPrefs.GetInt("ADS_COUNT_GiftAssultIcon", 0);
-		if (@int < 2)
+		int adsCount = PlayerPrefs.GetInt("ADS_COUNT_GiftAssultIcon", 0);
+		if (adsCount < 2)
 		{
-			Adunion4Unity.Instance.Toast("Watch " + (2 - @int) + " more video to unlock the Black Snake");
+			Adunion4Unity.Instance.Toast("Watch " + (2 - adsCount) + " more video to unlock the Black Snake");
 		}
-		else if (@int == 2)
+		else if (adsCount == 2)
 		{
 			SingletonMono<DataManager>.instance.AddNewGun(2);
 			this.refreshGunUI();
 			Adunion4Unity.Instance.Toast("Black Snake Unlocked!");
 		}
-		if (@int < 3)
+		if (adsCount < 3)
 		{
-			PlayerPrefs.SetInt("ADS_COUNT_GiftAssultIcon", @int + 1);
+			PlayerPrefs.SetInt("ADS_COUNT_GiftAssultIcon", adsCount + 1);
 		}
 		Adunion4Unity.Instance.showGiftAssultIcon();
 	}
@@ -226,20 +226,20 @@ public class AdVedioCallBack : MonoBehaviour
 	public void giftGhostSniperCallback()
 	{
 		Adunion4Unity.Instance.HiddenVideoIcon();
-		int @int = PlayerPrefs.GetInt("ADS_COUNT_GiftGhostSniperIcon", 0);
-		if (@int < 2)
+		int adsCount = PlayerPrefs.GetInt("ADS_COUNT_GiftGhostSniperIcon", 0);
+		if (adsCount < 2)
 		{
-			Adunion4Unity.Instance.Toast("Watch " + (2 - @int) + " more video to unlock the Red Arrow");
+			Adunion4Unity.Instance.Toast("Watch " + (2 - adsCount) + " more video to unlock the Red Arrow");
 		}
-		else if (@int == 2)
+		else if (adsCount == 2)
 		{
 			SingletonMono<DataManager>.instance.AddNewGun(21);
 			this.refreshGunUI();
 			Adunion4Unity.Instance.Toast("Red Arrow Unlocked!");
 		}
-		if (@int < 3)
+		if (adsCount < 3)
 		{
-			PlayerPrefs.SetInt("ADS_COUNT_GiftGhostSniperIcon", @int + 1);
+			PlayerPrefs.SetInt("ADS_COUNT_GiftGhostSniperIcon", adsCount + 1);
 		}
 		if (Adunion4Unity.Instance.isHomePage)
 		{
@@ -254,20 +254,20 @@ public class AdVedioCallBack : MonoBehaviour
 	public void giftMachineCallback()
 	{
 		Adunion4Unity.Instance.HiddenVideoIcon();
-		int @int = PlayerPrefs.GetInt("ADS_COUNT_GiftMachineIcon", 0);
-		if (@int < 0)
+		int adsCount = PlayerPrefs.GetInt("ADS_COUNT_GiftMachineIcon", 0);
+		if (adsCount < 0)
 		{
-			Adunion4Unity.Instance.Toast("Watch " + -@int + " more video to unlock the Autobot");
+			Adunion4Unity.Instance.Toast("Watch " + -adsCount + " more video to unlock the Autobot");
 		}
-		else if (@int == 0)
+		else if (adsCount == 0)
 		{
 			SingletonMono<DataManager>.instance.AddNewGun(9);
 			this.refreshGunUI();
 			Adunion4Unity.Instance.Toast("Autobot Unlocked!");
 		}
-		if (@int < 1)
+		if (adsCount < 1)
 		{
-			PlayerPrefs.SetInt("ADS_COUNT_GiftMachineIcon", @int + 1);
+			PlayerPrefs.SetInt("ADS_COUNT_GiftMachineIcon", adsCount + 1);
 		}
 		Adunion4Unity.Instance.showGiftMachineIcon();
 	}
@@ -275,20 +275,20 @@ public class AdVedioCallBack : MonoBehaviour
 	public void giftSniperCallback()
 	{
 		Adunion4Unity.Instance.HiddenVideoIcon();
-		int @int = PlayerPrefs.GetInt("ADS_COUNT_GiftSniperIcon", 0);
-		if (@int < 2)
+		int adsCount = PlayerPrefs.GetInt("ADS_COUNT_GiftSniperIcon", 0);
+		if (adsCount < 2)
 		{
-			Adunion4Unity.Instance.Toast("Watch " + (2 - @int) + " more video to unlock the Strong Sniper");
+			Adunion4Unity.Instance.Toast("Watch " + (2 - adsCount) + " more video to unlock the Strong Sniper");
 		}
-		else if (@int == 2)
+		else if (adsCount == 2)
 		{
 			SingletonMono<DataManager>.instance.AddNewGun(13);
 			this.refreshGunUI();
 			Adunion4Unity.Instance.Toast("Strong Sniper Unlocked!");
 		}
-		if (@int < 3)
+		if (adsCount < 3)
 		{
-			PlayerPrefs.SetInt("ADS_COUNT_GiftSniperIcon", @int + 1);
+			PlayerPrefs.SetInt("ADS_COUNT_GiftSniperIcon", adsCount + 1);
 		}
 		if (Adunion4Unity.Instance.isHomePage)
 		{
