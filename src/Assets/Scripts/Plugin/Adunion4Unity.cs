@@ -196,8 +196,7 @@ public class Adunion4Unity
     {
         DateTime dt1970 = new DateTime(1970, 1, 1);
         TimeSpan currentSpan = DateTime.Now - dt1970;
-        long timestamp = currentSpan.Ticks / 10000000;
-        return timestamp;
+        return currentSpan.Ticks / TimeSpan.TicksPerSecond;
     }
 
     public void Toast(string msg)
@@ -279,7 +278,7 @@ public class Adunion4Unity
 
                 float x = Input.GetTouch(0).position.x;
                 float y = Input.GetTouch(0).position.y;
-                bool isIconClicked = (bool)this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
+                bool isIconClicked = this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
                 {x, y});
                 Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + isIconClicked);
                 return isIconClicked;
@@ -299,7 +298,7 @@ public class Adunion4Unity
 
                 float x = Input.GetTouch(0).position.x;
                 float y = Input.GetTouch(0).position.y;
-                bool isIconClicked = (bool)this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
+                bool isIconClicked = this.mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", new object[]
                 {x, y});
                 Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + isIconClicked);
 
@@ -518,7 +517,6 @@ public class Adunion4Unity
 
     public void showlackCashDialog()
     {
-        DialogIndex index = DialogIndex.LACK_GOLD_CASH_DIALOG;
         MsgDialogParam param = new MsgDialogParam();
         param.msg = "Watch a video to get 1000 cash";
         param.cb = delegate ()
@@ -531,12 +529,11 @@ public class Adunion4Unity
             });
         };
 
-        DialogManager.Show(index, param);
+        DialogManager.Show(DialogIndex.LACK_GOLD_CASH_DIALOG, param);
     }
 
     public void showlackGoldDialog()
     {
-        DialogIndex index = DialogIndex.LACK_GOLD_CASH_DIALOG;
         MsgDialogParam param = new MsgDialogParam();
         param.msg = "Watch a video to get 10 golds";
         param.cb = delegate ()
@@ -549,7 +546,7 @@ public class Adunion4Unity
             });
         };
 
-        DialogManager.Show(index, param);
+        DialogManager.Show(DialogIndex.LACK_GOLD_CASH_DIALOG, param);
     }
 
 

@@ -28,8 +28,7 @@ public class AdVedioCallBack : MonoBehaviour
 		UnityEngine.Debug.Log("+++AdVedioCallBack handleResult: " + result);
 		if (!string.IsNullOrEmpty(result))
 		{
-			int num = int.Parse(result);
-			if (num == 1)
+			if (int.Parse(result) == 1)
 			{
 				UnityEngine.Debug.Log("+++AdVedioCallBack");
 				if (this.callback != null)
@@ -56,7 +55,6 @@ public class AdVedioCallBack : MonoBehaviour
 		UnityEngine.Debug.Log("+++ Ready To Show Nomal Delay");
 		yield return new WaitForSeconds(this.normalDelay);
 		Adunion4Unity.Instance.AndroidFullAd(index);
-		yield break;
 	}
 
 	private IEnumerator delayOver()
@@ -64,7 +62,6 @@ public class AdVedioCallBack : MonoBehaviour
 		UnityEngine.Debug.Log("+++ Ready To Show Over Delay");
 		yield return new WaitForSeconds(this.overDelay);
 		Adunion4Unity.Instance.AndroidFullAd("12");
-		yield break;
 	}
 
 	public void showDelayFull(string index)
@@ -107,37 +104,37 @@ public class AdVedioCallBack : MonoBehaviour
 			if (Adunion4Unity.Instance.curIconName == "Add1000CashIcon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("18");
-				this.SetCallback(new Action(this.addCashCallback));
+				this.SetCallback(this.addCashCallback);
 			}
 			if (Adunion4Unity.Instance.curIconName == "VictoryX5Icon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("15");
-				this.SetCallback(new Action(this.victoryX4Callback));
+				this.SetCallback(this.victoryX4Callback);
 			}
 			if (Adunion4Unity.Instance.curIconName == "GiftSpecialIcon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("19");
-				this.SetCallback(new Action(this.giftSpecialCallback));
+				this.SetCallback(this.giftSpecialCallback);
 			}
 			if (Adunion4Unity.Instance.curIconName == "GiftAssultIcon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("19");
-				this.SetCallback(new Action(this.giftAssultCallback));
+				this.SetCallback(this.giftAssultCallback);
 			}
 			if (Adunion4Unity.Instance.curIconName == "GiftGhostSniperIcon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("19");
-				this.SetCallback(new Action(this.giftGhostSniperCallback));
+				this.SetCallback(this.giftGhostSniperCallback);
 			}
 			if (Adunion4Unity.Instance.curIconName == "GiftMachineIcon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("19");
-				this.SetCallback(new Action(this.giftMachineCallback));
+				this.SetCallback(this.giftMachineCallback);
 			}
 			if (Adunion4Unity.Instance.curIconName == "GiftSniperIcon")
 			{
 				Adunion4Unity.Instance.ShowVideoAd("19");
-				this.SetCallback(new Action(this.giftSniperCallback));
+				this.SetCallback(this.giftSniperCallback);
 			}
 		}
 		if (Adunion4Unity.Instance.CheckInNotVideoIconArea() && (Adunion4Unity.Instance.curIconName == "VictoryX5Icon" || Adunion4Unity.Instance.isShowPop))
@@ -317,7 +314,6 @@ public class AdVedioCallBack : MonoBehaviour
 		this.isCanShowPop = false;
 		yield return new WaitForSeconds(30f);
 		this.isCanShowPop = true;
-		yield break;
 	}
 
 	private float normalDelay = 0.2f;
