@@ -524,7 +524,7 @@ public class Adunion4Unity
             Instance.ShowVideoAd("18");
             AdVedioCallBack.Instance.SetCallback(delegate ()
             {
-                SingletonMono<DataManager>.instance.AddMoney(1000, 0);
+                SingletonMono<DataManager>.instance.AddMoney(AdVedioCallBack.Instance.addCash, 0);
                 SingletonMono<MainUIControl>.instance.playerProfileUI.LoadData();
             });
         };
@@ -541,7 +541,7 @@ public class Adunion4Unity
             Instance.ShowVideoAd("18");
             AdVedioCallBack.Instance.SetCallback(delegate ()
             {
-                SingletonMono<DataManager>.instance.AddMoney(0, 10);
+                SingletonMono<DataManager>.instance.AddMoney(0, AdVedioCallBack.Instance.addGold);
                 SingletonMono<MainUIControl>.instance.playerProfileUI.LoadData();
             });
         };
