@@ -6,9 +6,9 @@ using static com.unity3d.player.UnityPlayer;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, through the plugin as the game joins it; what the game and the
-// SDK stand-ins print is what each test reads.
-public class JobTests
+// One test for each thing the plugin does for the game, through the plugin as the game joins it;
+// what the game and the SDK stand-ins print is what each test reads.
+public class Adunion4UnityTests
 {
     private readonly StringWriter output = new StringWriter();
 
@@ -16,7 +16,7 @@ public class JobTests
 
     private readonly DataManager data = SingletonMono<DataManager>.instance;
 
-    public JobTests()
+    public Adunion4UnityTests()
     {
         Console.SetOut(output);
         AdVedioCallBack.Instance.stopPauseTimer();
